@@ -2,6 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class MainMenuLinks : MonoBehaviour {
+public bool isQuit;
 /// <summary>
 /// Unity calls this only when the object has a Collider; reading material gives this renderer its
 /// own material copy, so the red tint affects no other object.
