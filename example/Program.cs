@@ -39,11 +39,9 @@ var team = Load<TeamButton>("Team", t =>
     t.CharacterA = new GameObject("Character A"); t.CharacterB = new GameObject("Character B");
     t.CharacterH = new GameObject("Character H"); t.CharacterZ = new GameObject("Character Z");
 });
-var countdownObject = new GameObject("Countdown");
-countdownObject.SetActive(false);
-var countdown = countdownObject.AddComponent<Text>();
-countdownObject.AddComponent<Timer>().timeToStartAt = 3;
-countdownObject.SetActive(true);
+var timer = Load<Timer>("Countdown", t => { t.gameObject.AddComponent<Text>(); t.timeToStartAt = 3; });
+var countdownObject = timer.gameObject;
+var countdown = timer.GetComponent<Text>();
 var maps = new[] { "Harbour", "Factory" }.Select(map => Load<VoteForMap>(map, v =>
 {
     v.mapName = map; v.voteCountText = Part<Text>(map + " votes"); v.tickImage = Part<Image>(map + " tick");
