@@ -14,7 +14,6 @@ public class TeamButton : MonoBehaviour
     public GameObject CharacterZ;
 
     int curScreen;
-    private float ServerListTimer = 0;
     void Awake()
     {
         instance = this;
