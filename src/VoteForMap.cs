@@ -52,8 +52,7 @@ public class VoteForMap : MonoBehaviour
     public void VoteForThisMap()
     {
         // Overwrites any earlier "Vote", moving this player's vote to mapName.
-        Hashtable prop = new Hashtable() { { "Vote", mapName } };
-        PhotonNetwork.player.SetCustomProperties(prop);
+        PhotonNetwork.player.SetCustomProperties(new Hashtable() { { "Vote", mapName } });
     }
 
 }
