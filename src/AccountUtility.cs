@@ -124,7 +124,7 @@ public static class AccountUtility
         else
         {
             // Falls back to the part of the username before '@'; a name without '@' is used whole.
-            PhotonNetwork.player.name = account.username.Split("@".ToCharArray())[0];
+            PhotonNetwork.player.name = account.username.Split('@')[0];
         }
     }
 
