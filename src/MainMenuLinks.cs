@@ -20,22 +20,22 @@ public virtual void  OnMouseExit (){
 /// serves both quit and link buttons.
 /// </summary>
 public virtual void  AndroidFacebook (){
-    if (isQuit==true) Application.Quit(); else Application.OpenURL("https://www.facebook.com/ExampleStudioPage/");
+    if (isQuit) Application.Quit(); else Application.OpenURL("https://www.facebook.com/ExampleStudioPage/");
 }
 
 public virtual void  AndroidPlayStore (){
-    if (isQuit==true) Application.Quit(); else Application.OpenURL("https://play.google.com/store/apps/dev?id=0000000000000000000");
+    if (isQuit) Application.Quit(); else Application.OpenURL("https://play.google.com/store/apps/dev?id=0000000000000000000");
 }
 
 public virtual void  AndroidYoutube (){
-    if (isQuit==true) Application.Quit(); else Application.OpenURL("https://www.youtube.com/channel/EXAMPLE_CHANNEL_ID");
+    if (isQuit) Application.Quit(); else Application.OpenURL("https://www.youtube.com/channel/EXAMPLE_CHANNEL_ID");
 }
 
 public virtual void  AndroidMultiplayer (){
-    if (isQuit==true) Application.Quit(); else Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.shootergame");
+    if (isQuit) Application.Quit(); else Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.shootergame");
 }
 
 public virtual void  AndroidSinglePlayer (){
-    if (isQuit==true) Application.Quit(); else Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.shootergamesolo");
+    if (isQuit) Application.Quit(); else Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.shootergamesolo");
 }
 }
