@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class MainMenuLinks : MonoBehaviour {
+public class MainMenuLinks : MonoBehaviour {
 public bool isQuit;
 /// <summary>
 /// Unity calls this only when the object has a Collider; reading material gives this renderer its
