@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class MainMenuLinks : MonoBehaviour {
 public bool isQuit;
 /// <summary>
