@@ -35,9 +35,7 @@ public class Timer : MonoBehaviour
         // frame.
         for (int i = 0; i < time; i++)
         {
-            int secondsRemaining = time - i;
-
-            text.text = secondsRemaining.ToString();
+            text.text = (time - i).ToString();
 
             yield return new WaitForSeconds(1);
         }
